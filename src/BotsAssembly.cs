@@ -274,6 +274,7 @@ public class BotsAssembly : MonoBehaviour {
 							
 							if(target_skill.Priority <= temp_skill.Priority){
 								skills[k] = temp_id;
+								pushed = false;
 							}
 							else{
 								pushed = false;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base behaviour of the screens' interfaces, which take the buttons' messages.
+/// </summary>
+public class NavigatorInterface : MonoBehaviour {
+}
