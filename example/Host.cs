@@ -106,10 +106,12 @@ public static class Host {
 		Renderer renderer = g.GetComponent<Renderer>();
 		if (renderer is SkinnedMeshRenderer skin) seen.Add("mesh=" + (skin.sharedMesh == null ? "none" : skin.sharedMesh.name));
 		else if (renderer != null) seen.Add("color=" + renderer.material.color);
+		ClipPlayer clip = g.GetComponent<ClipPlayer>();
+		if (clip != null && clip.isPlaying) seen.Add("anim=" + clip.clipName);
 		Light light = g.GetComponent<Light>();
 		if (light != null) seen.Add("light=" + light.color);
 		AudioSource audio = g.GetComponent<AudioSource>();
-		if (audio != null && audio.isPlaying) seen.Add("music=" + audio.clip.name);
+		if (audio != null && audio.isPlaying) seen.Add("sound=" + audio.clip.name);
 		sb.AppendLine(string.Join(" ", seen));
 		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i).gameObject, indent + "  ", sb);
 	}
@@ -205,7 +207,7 @@ public static class Host {
 		animator.defaultState = "Idle";
 		animator.clips = new[] { "PunchR", "Slush", "Shoot", "Kick" }.Select(n => Clip(n, 0.6f, false, ("AttackImpact", 0.3f)))
 			.Concat(new[] { Clip("Idle", 1, true, ("OnNeutral", 0)), Clip("Guard", 0.8f, false, ("GuardIn", 0), ("GuardOut", 0.8f)),
-				Clip("Search", 1, false), Clip("Knockback", 1, false), Clip("Lose", 1, false) }).ToArray();
+				Clip("Search", 4, false), Clip("Knockback", 1, false), Clip("Lose", 1, false) }).ToArray();
 		Get<AudioSource>(p).playOnAwake = false;
 		GameObject body = Obj("p01", p);
 		foreach (string n in new[] { "Head", "Torso", "Arm", "Leg" }) Obj(n, body, typeof(SkinnedMeshRenderer));

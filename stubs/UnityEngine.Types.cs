@@ -91,6 +91,7 @@ public class ClipPlayer : Component {
 	int next;
 
 	public bool isPlaying { get { return current != null; } }
+	public string clipName { get { return current == null ? null : current.name; } }
 
 	internal void PlayClip(string name) {
 		AnimationClip c = Array.Find(clips, k => k.name == name);
