@@ -23,7 +23,7 @@ public static class Host {
 	public static void Main(string[] args) {
 		int save = Array.IndexOf(args, "--save");
 		string folder = save >= 0 ? args[save + 1] : Environment.GetEnvironmentVariable("SAVE_FOLDER") ?? "save";
-		Start(args.Where((a, i) => i != save && i != save + 1).FirstOrDefault() ?? "Assembly", folder);
+		Start(args.Where((a, i) => save < 0 || i < save || i > save + 1).FirstOrDefault() ?? "Assembly", folder);
 		string line;
 		while ((line = Console.ReadLine()) != null) Line(line);
 	}
