@@ -75,7 +75,7 @@ public class DebugSetupBattler : MonoBehaviour {
 	private GameObject SpawnCreature(GameObject parent,EnemyDatabase.Enemy enemydata){
 		GameObject obj = NGUITools.AddChild(parent,ref_creature);
 		
-		obj.GetComponent<Battler>().status = enemydata.stat;
+		CopyTool.DeepCopy(obj.GetComponent<Battler>().status, enemydata.stat);
 		
 		// This model becomes the creature's first child, which Creature animates.
 		NGUITools.AddChild(obj,enemydata.prefab);

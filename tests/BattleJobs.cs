@@ -45,7 +45,7 @@ public class BattleJobs : Play {
 	[Fact]
 	public void TheEnemyAttacksOnItsOwnWithDamageNumbersAndHitMarks() {
 		Start("Battle", Through, Through);
-		Assert.True(Within(20, () => Host.Show().Contains("DamageCounter(Clone)\n      Label \"4\"")));
+		Assert.True(Within(20, () => Host.Show().Contains("DamageCounter(Clone) anim=DamageCounter\n      Label \"4\"")));
 		Assert.Contains("SparkS(Clone)", Host.Show());
 	}
 
@@ -90,6 +90,8 @@ public class BattleJobs : Play {
 		Assert.Contains("Mantis(Clone)", shown);
 		Assert.Contains("Head mesh=Gold Head", shown);
 		Assert.Equal(1, Enemy.Level);
+		Enemy.status.hp = 1;
+		Assert.Equal(100, PermanenceBase<EnemyDatabase>.Instance[1].stat.hp);
 		Type("send DebugBattle OnceAgain");
 		Assert.Equal("Battle", Application.loadedLevelName);
 	}
