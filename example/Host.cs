@@ -70,18 +70,11 @@ public static class Host {
 		return int.TryParse(s, out i) ? (object)i : s;
 	}
 
-	static IEnumerable<GameObject> Active(GameObject g) {
-		if (!g.activeSelf) yield break;
-		yield return g;
-		for (int i = 0; i < g.transform.childCount; i++)
-			foreach (GameObject c in Active(g.transform.GetChild(i).gameObject)) yield return c;
-	}
-
 	static GameObject Find(string name) {
 		int hash = name.IndexOf('#');
 		int n = hash < 0 ? 0 : int.Parse(name.Substring(hash + 1));
 		if (hash >= 0) name = name.Substring(0, hash);
-		return EngineLoop.Roots().SelectMany(Active).Where(g => g.name == name || g.name == name + "(Clone)").ElementAtOrDefault(n);
+		return EngineLoop.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).Where(g => g.name == name || g.name == name + "(Clone)").ElementAtOrDefault(n);
 	}
 
 	// The renderer's stand-in: the scene's active objects with what a player would see of them.
