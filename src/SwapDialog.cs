@@ -20,7 +20,7 @@ public class SwapDialog : MonoBehaviour {
 		rslot.storage = item2_slot.storage;
 		
 		// Combining is offered only when both items are at the same level.
-		if(storage.GetItem(lslot.slot).itemLevel != storage.GetItem(rslot.slot).itemLevel) {
+		if(lslot.storage.GetItem(lslot.slot).itemLevel != rslot.storage.GetItem(rslot.slot).itemLevel) {
 			transform.Find("Buttons/Combine").gameObject.SetActive(false);
 		}
 		
