@@ -22,7 +22,7 @@ public class AdventureCut : MonoBehaviour {
 	
 		time = 0;
 		
-		progress = ((GameObject)GameObject.Find ("ExploreProgress")).GetComponent<ExploreProgress>();
+		progress = GameObject.Find ("ExploreProgress").GetComponent<ExploreProgress>();
 		
 		task = new Task();
 		

@@ -51,8 +51,8 @@ public class DebugSetupBattler : MonoBehaviour {
 		
 		Singleton<BattleCuts>.Instance.player = player;
 
-		Battler eb = (Battler)enemy.GetComponent<Battler>();
-		Battler pb = (Battler)player.GetComponent<Battler>();
+		Battler eb = enemy.GetComponent<Battler>();
+		Battler pb = player.GetComponent<Battler>();
 				
 		// PresentAttack hits the Battler on target, so both links are needed.
 		eb.target = player;

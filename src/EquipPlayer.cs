@@ -6,7 +6,7 @@ public class EquipPlayer : MonoBehaviour {
 	void Start () {
 		
 		// Builds the robot from the saved equipment when the scene starts.
-		BotsAssembly ba = GetComponent<BotsAssembly>() as BotsAssembly;
+		BotsAssembly ba = GetComponent<BotsAssembly>();
 		ba.SetFullAttach(PlayerData.BotsData.Equips);
 	}
 }

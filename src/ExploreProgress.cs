@@ -7,7 +7,7 @@ public class ExploreProgress : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		bar = GetComponentInChildren<UISlider>() as UISlider;
+		bar = GetComponentInChildren<UISlider>();
 	
 	}
 	
