@@ -86,8 +86,7 @@ public class BotsAssembly : MonoBehaviour {
 		AssemblePartsSub(data[(int)InvBaseItem.Slot.Weapon]);
 		
 		
-		Battler.Status tmp = CalcBotsStatus(new Battler.Status());
-		GetComponent<Battler>().status = tmp;
+		GetComponent<Battler>().status = CalcBotsStatus(new Battler.Status());
 		
 		// Runs after every part is attached, because it reads all slots.
 		CalcSkills();
@@ -138,8 +137,6 @@ public class BotsAssembly : MonoBehaviour {
 		if(parts.baseItem.slot == InvBaseItem.Slot.Weapon){
 
 			//weapon set
-			GameObject temp = parts.baseItem.attachment;
-			
 			WeaponType = parts.baseItem.weaponType;
 			
 			for(int i=0;i<ap.Length;i++){
@@ -234,9 +231,8 @@ public class BotsAssembly : MonoBehaviour {
 			
 			for(int i=0;i<Equips[index].item_data.baseItem.stats.Count;i++){
 				InvStat stat = Equips[index].item_data.baseItem.stats[i];
-				InvStat.Identifier id = stat.id;
 				
-				if(id != InvStat.Identifier.Attack){
+				if(stat.id != InvStat.Identifier.Attack){
 					continue;
 				}
 				
