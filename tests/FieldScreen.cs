@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class FieldJobs : Play {
+public class FieldScreen : Play {
 	const string Ui = "send FieldInterface ";
 
 	[Fact]

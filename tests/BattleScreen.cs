@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class BattleJobs : Play {
+public class BattleScreen : Play {
 	const string Through = "tap Tutorial";
 
 	[Fact]

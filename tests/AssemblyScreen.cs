@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class AssemblyJobs : Play {
+public class AssemblyScreen : Play {
 	const string Ui = "send AssemblyInterface ";
 
 	[Fact]
